@@ -188,7 +188,7 @@ namespace Common
                 }
                 else
                 {
-                    MessageBox.Show(Application.StartupPath + "\\XML\\TemperatureRiseSlope.xml" + "文件不存在");
+                    MessageBox.Show(filePath + "文件不存在");
                 }
 
                 if (ds.Tables.Count > 0 && ds.Tables.Contains("row")
@@ -223,7 +223,7 @@ namespace Common
                 }
                 else
                 {
-                    MessageBox.Show(Application.StartupPath + "\\XML\\TemperatureRiseSlope.xml" + "文件缺少数据");
+                    MessageBox.Show(filePath + "文件缺少数据");
                 }
             }
             catch (Exception ex)
